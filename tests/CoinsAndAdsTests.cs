@@ -2,17 +2,8 @@ using SelteMex;
 using UnityEngine;
 using Xunit;
 
-[assembly: CollectionBehavior (DisableTestParallelization = true)]
-
-public class CoinsAndAdsTests
+public class CoinsAndAdsTests : GameTest
 {
-	public CoinsAndAdsTests ()
-	{
-		PlayerPrefs.DeleteAll ();
-		MelrovikAds.interstitialsAsked.Clear ();
-		AlternateAdCall.Pause = AlternateAdCall.MainMenu = AlternateAdCall.LevelSelection = true;
-	}
-
 	[Fact]
 	public void CoinsAreAddedAndDeductedUnderCoinsClampedAtZero ()
 	{

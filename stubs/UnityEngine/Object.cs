@@ -67,7 +67,8 @@ namespace UnityEngine
 	{
 		public Transform transform;
 		internal List<Component> components = new List<Component> ();
-		bool activeSelf = true;
+
+		public bool activeSelf { get; private set; } = true;
 
 		public GameObject (string name)
 		{
