@@ -52,6 +52,8 @@ public class LevelSelectionScript : MonoBehaviour
 				LeaguesButton.SetActive (false);	
 				leftButton.SetActive (false);
 				rightButton.SetActive (false);
+				mainLeague.transform.GetChild (0).GetChild (1).GetChild (0).gameObject.SetActive (totalUnlockedLevels < 11);
+				mainLeague.transform.GetChild (0).GetChild (2).GetChild (0).gameObject.SetActive (totalUnlockedLevels < 21);
 		}
 
 		public void showLeague (int leagueNum)
@@ -86,12 +88,16 @@ public class LevelSelectionScript : MonoBehaviour
 		}
 
 		/// <summary>
-		/// Shared by all three leagues. The locks are refreshed before the card is chosen.
+		/// Shared by all three leagues. The locks are refreshed before the card is chosen and shown
+		/// with the arrows.
 		/// </summary>
 		void func ()
 		{
 				CheckUnlockedLevels ();
 				setLevelCards ();
+				showUnlockedLevel ();
+				leftButton.SetActive (true);
+				rightButton.SetActive (true);
 				boardText.text = "Level Selection";
 				LeaguesButton.SetActive (true);
 		}

@@ -89,7 +89,7 @@ public class SelteMexInitializer : PELDERIXNetworkHandlerDelegate
 		MelrovikAds.onApplicationQuit ();
 	}
 	
-	private void onApplicationPause (bool isPaused)
+	private void OnApplicationPause (bool isPaused)
 	{
 		MelrovikAds.onApplicationPause (isPaused);
 	}

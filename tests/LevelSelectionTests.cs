@@ -22,13 +22,16 @@ public class LevelSelectionTests : GameTest
 	}
 
 	[Fact]
-	public void LeagueOneOpensWithTheTutorialAndGoesBackToThePicker ()
+	public void LeagueOneOpensOnTheNewestCardWithArrowsAndTheTutorialAndGoesBackToThePicker ()
 	{
-		Play ("pref Levels Unlocked 7", "load LevelSelection");
+		Play ("pref Levels Unlocked 7", "load LevelSelection", "click LevelSelection showLeague 2");
 		Assert.Equal ("Leagues Selection", Board ());
+		Assert.True (Shown ("League2Lock") && Shown ("League3Lock") && Shown ("Leagues"));
 		Play ("click LevelSelection showLeague 1");
 		Assert.True (Shown ("League1") && Shown ("LeaguesButton") && !Shown ("Leagues"));
 		Assert.Equal ("Level Selection", Board ());
+		Assert.Equal (new[] { "Level7", "Level8" }, ShownCards ());
+		Assert.True (Shown ("LeftArrow") && Shown ("RightArrow"));
 		Assert.Equal (new[] { false, false, false, false, false, false, true, true, true }, Locked (Screen ().Locks));
 		Assert.True (Shown ("TutorialText") && Script<AudioSource> ("Tutorial").isPlaying);
 		Play ("click LevelSelection showLeagueScreen");
@@ -39,15 +42,39 @@ public class LevelSelectionTests : GameTest
 	[Fact]
 	public void LeagueOneWithoutItsNewestLevelShowsItsFirstCardAndTheTutorialOnlyOnce ()
 	{
-		Play ("pref Levels Unlocked 15", "pref TutorialGuide 1", "load LevelSelection", "click LevelSelection showLeague 1", "click LevelSelection rightButtonClicked");
-		Assert.Equal (new[] { "Level3", "Level4" }, ShownCards ());
+		Play ("pref Levels Unlocked 15", "pref TutorialGuide 1", "load LevelSelection", "click LevelSelection showLeague 1");
+		Assert.Equal (new[] { "Level1", "Level2" }, ShownCards ());
 		Assert.False (Shown ("TutorialText"));
+	}
+
+	[Fact]
+	public void LeagueTwoOpensFromLevelElevenOnItsNewestCard ()
+	{
+		Play ("pref Levels Unlocked 10", "load LevelSelection", "click LevelSelection showLeague 2");
+		Assert.True (Shown ("League2Lock") && Shown ("Leagues"));
+		Play ("pref Levels Unlocked 14", "load LevelSelection", "click LevelSelection showLeague 2");
+		Assert.True (Shown ("League2") && !Shown ("Leagues"));
+		Assert.Equal (new[] { "Level13", "Level14" }, ShownCards ());
+		Assert.Equal (new[] { false, false, false, false, true, true, true, true, true, true }, Locked (Screen ().LocksLeague2));
+	}
+
+	[Fact]
+	public void LeagueThreeOpensFromLevelTwentyOne ()
+	{
+		Play ("pref Levels Unlocked 20", "load LevelSelection", "click LevelSelection showLeague 3");
+		Assert.True (Shown ("League3Lock") && !Shown ("League2Lock") && Shown ("Leagues"));
+		Play ("pref Levels Unlocked 21", "load LevelSelection", "click LevelSelection showLeague 3");
+		Assert.True (Shown ("League3") && !Shown ("Leagues"));
+		Assert.Equal (new[] { "Level21", "Level22" }, ShownCards ());
+		Assert.False (Shown ("Level21Lock"));
+		Assert.True (Shown ("Level22Lock"));
 	}
 
 	[Fact]
 	public void ArrowsStepOneCard ()
 	{
 		Play ("pref Levels Unlocked 7", "load LevelSelection", "click LevelSelection showLeague 1", "click LevelSelection rightButtonClicked");
+		Assert.True (Script<AudioSource> ("LevelSelection").isPlaying);
 		Assert.Equal (new[] { "Level9", "Level10" }, ShownCards ());
 		Play ("click LevelSelection leftButtonClicked", "click LevelSelection leftButtonClicked");
 		Assert.Equal (new[] { "Level5", "Level6" }, ShownCards ());

@@ -24,9 +24,9 @@ public class MainMenuTests : GameTest
 		Assert.Contains ("MelrovikAds.configAds (False, com.example.horseracing, Horse Racing, 1.0, 0)\nMelrovikAds.init ()\n", log);
 		Assert.Equal (SleepTimeout.NeverSleep, Screen.sleepTimeout);
 		Assert.Contains ("UnityNotificationManager.SetRepeatingNotification (1, 86400000, Horse Racing, Your horses are rested and ready to race!, Your horses are rested and ready to race!, 86400000, 1, 1, 1, app_icon, app_icon, 16729156, ", log);
-		log = Play ("load MainMenu", "quit");
+		log = Play ("load MainMenu", "pause", "resume", "quit");
 		Assert.DoesNotContain ("configAds", log);
-		Assert.Contains ("MelrovikAds.onApplicationQuit ()", log);
+		Assert.Contains ("MelrovikAds.onApplicationPause (True)\nMelrovikAds.onApplicationPause (False)\nMelrovikAds.onApplicationQuit ()", log);
 	}
 
 	[Fact]
