@@ -6,7 +6,7 @@ using Xunit;
 
 public class LevelSelectionTests : GameTest
 {
-	static LevelSelectionScript Screen ()
+	static LevelSelectionScript Selection ()
 	{
 		return Script<LevelSelectionScript> ("LevelSelection");
 	}
@@ -32,7 +32,7 @@ public class LevelSelectionTests : GameTest
 		Assert.Equal ("Level Selection", Board ());
 		Assert.Equal (new[] { "Level7", "Level8" }, ShownCards ());
 		Assert.True (Shown ("LeftArrow") && Shown ("RightArrow"));
-		Assert.Equal (new[] { false, false, false, false, false, false, true, true, true }, Locked (Screen ().Locks));
+		Assert.Equal (new[] { false, false, false, false, false, false, true, true, true }, Locked (Selection ().Locks));
 		Assert.True (Shown ("TutorialText") && Script<AudioSource> ("Tutorial").isPlaying);
 		Play ("click LevelSelection showLeagueScreen");
 		Assert.True (Shown ("Leagues") && !Shown ("League1") && !Shown ("LeftArrow"));
@@ -55,7 +55,7 @@ public class LevelSelectionTests : GameTest
 		Play ("pref Levels Unlocked 14", "load LevelSelection", "click LevelSelection showLeague 2");
 		Assert.True (Shown ("League2") && !Shown ("Leagues"));
 		Assert.Equal (new[] { "Level13", "Level14" }, ShownCards ());
-		Assert.Equal (new[] { false, false, false, false, true, true, true, true, true, true }, Locked (Screen ().LocksLeague2));
+		Assert.Equal (new[] { false, false, false, false, true, true, true, true, true, true }, Locked (Selection ().LocksLeague2));
 	}
 
 	[Fact]
