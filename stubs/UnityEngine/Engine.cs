@@ -30,7 +30,8 @@ namespace UnityEngine
 		public static void Load (string scene)
 		{
 			pending = null;
-			if (Array.IndexOf (scenes, scene) < 0) {
+			int index = Array.IndexOf (scenes, scene);
+			if (index < 0) {
 				Debug.Log ("Scene '" + scene + "' couldn't be loaded because it has not been added to the build settings");
 				return;
 			}
@@ -39,7 +40,7 @@ namespace UnityEngine
 					Call (script, "OnDisable");
 			objects.Clear ();
 			routines.Clear ();
-			loadedLevel = Array.IndexOf (scenes, scene);
+			loadedLevel = index;
 			buildScene (scene);
 			var loaded = Scripts (null);
 			foreach (var script in loaded)
