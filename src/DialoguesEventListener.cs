@@ -416,6 +416,7 @@ public class DialoguesEventListener  : MonoBehaviour {
 	public void backToMainMenuOnSelect()
 	{
 		dontHaveRaces.SetActive(false);
+		ResumeGameState();
 		PlayerPrefs.SetString("Scene", "HorseStable");
 		Application.LoadLevel("HorseStable");
 
@@ -431,7 +432,8 @@ public class DialoguesEventListener  : MonoBehaviour {
 
 	/// <summary>
 	/// Per-race coin and total counts and both static hurdle counters are cleared because statics
-	/// survive a scene load. timeScale must be 1 here or the main menu would start frozen.
+	/// survive a scene load. timeScale and the audio listener must be restored here or the main menu
+	/// would start frozen and silent.
 	/// </summary>
 	public void homeClicked()
 	{
@@ -440,6 +442,8 @@ public class DialoguesEventListener  : MonoBehaviour {
 		Music.playButtonSound(clickSound);
 		isPauseClicked = false;
 		Debug.Log("Audio Listener enabled");
+		AudioListener.volume = 1;
+		AudioListener.pause = false;
 		Time.timeScale = 1;
 		HurdleCrossCheck.counter = 0;
 		HurldeCollision.counter = 0;

@@ -57,6 +57,7 @@ public class SelteMexInitializer : PELDERIXNetworkHandlerDelegate
 		{ 
 			//void SetRepeatingNotification(int id, long delay, string title, string tickerText, string message, long timeout, int soundOn, int vibrateOn, int lightsOn, String smallIcon, String largeIcon, int bgColor, String className)
 			notificationManager.CallStatic("SetRepeatingNotification", new object[]{id, delay * 1000, (string)title, (string)message, (string)message, timeout * 1000, sound?1:0, vibrate?1:0, lights?1:0, (string)iconName, (string)iconName, (bgColor.r * 256 * 256 + bgColor.g * 256 + bgColor.b), mainActivityClassName}); 
+			notificationManager.Dispose();
 		} 
 	} 	
 	

@@ -80,6 +80,7 @@ public class RaceTests : GameTest
 		Play ("pref CoinsCount 7", "load scene5", "click Dialogues pauseClicked", "click Dialogues homeClicked");
 		Assert.Equal ("MainMenu", LoadedScene ());
 		Assert.True (Time.timeScale == 1 && HurdleCrossCheck.counter == 0 && HurldeCollision.counter == 0);
+		Assert.True (AudioListener.volume == 1 && !AudioListener.pause);
 		Assert.Equal (0, PlayerPrefs.GetInt ("CoinsCount"));
 		HurdleCrossCheck.counter = 4;
 		Play ("load scene5", "click Dialogues restartClicked");
@@ -90,5 +91,8 @@ public class RaceTests : GameTest
 		Assert.NotSame (race, GameObject.Find ("Dialogues"));
 		Assert.Equal ("scene5", LoadedScene ());
 		Assert.True (Time.timeScale == 1 && HurdleCrossCheck.counter == 0);
+		Play ("pref raceHourse1 0", "click Dialogues pauseClicked", "click Dialogues restartClicked", "click Dialogues backToMainMenuOnSelect");
+		Assert.Equal ("HorseStable", LoadedScene ());
+		Assert.True (Time.timeScale == 1 && AudioListener.volume == 1 && !AudioListener.pause);
 	}
 }

@@ -133,7 +133,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class AndroidJavaClass
+	public class AndroidJavaClass : IDisposable
 	{
 		string className;
 
@@ -145,6 +145,13 @@ namespace UnityEngine
 		public void CallStatic (string methodName, params object[] args)
 		{
 			Debug.Log ("AndroidJavaClass " + className + "." + methodName + " (" + string.Join (", ", args) + ")");
+		}
+
+		/// <summary>
+		/// No Android here, so no native reference to release.
+		/// </summary>
+		public void Dispose ()
+		{
 		}
 	}
 }
