@@ -67,7 +67,7 @@ public class LevelSelectionScript : MonoBehaviour
 						league2.SetActive (false);
 						league3.SetActive (false);
 						mainLeague.SetActive (false);
-						func ();
+						showLevelSelection ();
 						if (PlayerPrefs.GetInt ("TutorialGuide", 0) == 0) {
 								tutorialScriptHandler.levelTextAndSound ();
 						}
@@ -77,13 +77,13 @@ public class LevelSelectionScript : MonoBehaviour
 						league2.SetActive (true);
 						league3.SetActive (false);
 						mainLeague.SetActive (false);
-						func ();
+						showLevelSelection ();
 				} else if (leagueNum == 3 && !mainLeague.transform.GetChild (0).GetChild (2).GetChild (0).gameObject.activeInHierarchy) {
 						league1.SetActive (false);
 						league2.SetActive (false);
 						league3.SetActive (true);
 						mainLeague.SetActive (false);
-						func ();
+						showLevelSelection ();
 				}
 		}
 
@@ -91,7 +91,7 @@ public class LevelSelectionScript : MonoBehaviour
 		/// Shared by all three leagues. The locks are refreshed before the card is chosen and shown
 		/// with the arrows.
 		/// </summary>
-		void func ()
+		void showLevelSelection ()
 		{
 				CheckUnlockedLevels ();
 				setLevelCards ();
@@ -310,11 +310,11 @@ public class LevelSelectionScript : MonoBehaviour
 		/// <summary>
 		/// Pass 0 to go to the stable. Any other value goes to the main menu.
 		/// </summary>
-		public void BackButtonClick (int che)
+		public void BackButtonClick (int destination)
 		{
 				audio.Play ();
 
-				if (che == 0) {
+				if (destination == 0) {
 						PlayerPrefs.SetString ("Scene", "HorseStable");
 						loadingMM.SetActive (true);
 						Application.LoadLevel ("HorseStable");
@@ -333,13 +333,12 @@ public class LevelSelectionScript : MonoBehaviour
 		{
 				print ("Level#" + levelNum + " " + totalUnlockedLevels);
 				audio.Play ();
-				int raceNum = PlayerPrefs.GetInt ("Horse", 1);
-				string s = "raceHourse" + raceNum;
-				print (s);
-				int val = 0;
-				val = PlayerPrefs.GetInt (s, 1);
+				int index = PlayerPrefs.GetInt ("Horse", 1);
+				string horseKey = "raceHourse" + index;
+				print (horseKey);
+				int val = PlayerPrefs.GetInt (horseKey, 1);
 				print (val);
-				if (val > 0 && raceNum != 0) {
+				if (val > 0 && index != 0) {
 						print ("can have this racing ");
 
 						// Locked levels are ignored silently. This return also skips the tutorial
