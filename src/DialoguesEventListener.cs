@@ -72,8 +72,7 @@ public class DialoguesEventListener  : MonoBehaviour {
 		
 		string horseKey = "raceHourse"+index;
 		print (horseKey);
-		int val = 0;
-		val = PlayerPrefs.GetInt(horseKey);
+		int val = PlayerPrefs.GetInt(horseKey);
 		if (val>0){
 			print ("can have this racing ");
 			AlternateAdCall.CallInterstitialAd("LevelSelection");
@@ -460,8 +459,7 @@ public class DialoguesEventListener  : MonoBehaviour {
 		
 		string horseKey = "raceHourse"+index;
 		print (horseKey);
-		int val = 0;
-		val = PlayerPrefs.GetInt(horseKey);
+		int val = PlayerPrefs.GetInt(horseKey);
 		if (val>0){
 			print ("can have this racing ");
 			PlayerPrefs.SetInt("TotalCalculation", 0);
@@ -489,9 +487,9 @@ public class DialoguesEventListener  : MonoBehaviour {
 		PlayerPrefsX.SetBool("GameOver",false);
 		PlayerPrefs.SetInt("CoinsCount", 0);
 		Music.playSound(gunSound);
-		GameObject bike = GameObject.Find("Player");
-		bike.SendMessage("startGame");
-		bike.SendMessage("setBoolean", PlayerPrefsX.GetBool("music"));
+		GameObject player = GameObject.Find("Player");
+		player.SendMessage("startGame");
+		player.SendMessage("setBoolean", PlayerPrefsX.GetBool("music"));
 	}
 
 	public void playTimeSound()
