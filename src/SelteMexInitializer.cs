@@ -32,8 +32,7 @@ public class SelteMexInitializer : PELDERIXNetworkHandlerDelegate
 		}
 		if (MelrovikAds.melrovikAdsSdk_initialized == false) {
 			Screen.sleepTimeout = SleepTimeout.NeverSleep;
-			NetworkHandler callbackTarget = new NetworkHandler (this);
-			MelrovikAds.configAds (testModeEnabled, appPackage, appName, AppVersion, callbackTarget, orientationValue);
+			MelrovikAds.configAds (testModeEnabled, appPackage, appName, AppVersion, new NetworkHandler (this), orientationValue);
 		}
 		// Both the first delay and the repeat interval are HoursDelay hours in seconds. For
 		// example, 24 gives 86400.
@@ -56,7 +55,7 @@ public class SelteMexInitializer : PELDERIXNetworkHandlerDelegate
 		if(notificationManager != null) 
 		{ 
 			//void SetRepeatingNotification(int id, long delay, string title, string tickerText, string message, long timeout, int soundOn, int vibrateOn, int lightsOn, String smallIcon, String largeIcon, int bgColor, String className)
-			notificationManager.CallStatic("SetRepeatingNotification", new object[]{id, delay * 1000, (string)title, (string)message, (string)message, timeout * 1000, sound?1:0, vibrate?1:0, lights?1:0, (string)iconName, (string)iconName, (bgColor.r * 256 * 256 + bgColor.g * 256 + bgColor.b), mainActivityClassName}); 
+			notificationManager.CallStatic("SetRepeatingNotification", new object[]{id, delay * 1000, title, message, message, timeout * 1000, sound?1:0, vibrate?1:0, lights?1:0, iconName, iconName, (bgColor.r * 256 * 256 + bgColor.g * 256 + bgColor.b), mainActivityClassName}); 
 			notificationManager.Dispose();
 		} 
 	} 	
