@@ -440,10 +440,7 @@ public class DialoguesEventListener  : MonoBehaviour {
 		PlayerPrefs.SetInt("CoinsCount", 0);
 		Music.playButtonSound(clickSound);
 		isPauseClicked = false;
-		Debug.Log("Audio Listener enabled");
-		AudioListener.volume = 1;
-		AudioListener.pause = false;
-		Time.timeScale = 1;
+		ResumeGameState();
 		HurdleCrossCheck.counter = 0;
 		HurldeCollision.counter = 0;
 		Application.LoadLevel("MainMenu");
